@@ -1,0 +1,7 @@
+namespace RabbitGame.Core.Dirty
+{
+    public static class DirtyManager
+    {
+        public static float DirtyLevel;
+    }
+}

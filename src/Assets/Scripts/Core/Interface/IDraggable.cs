@@ -1,0 +1,8 @@
+namespace RabbitGame.Interfaces
+{
+    public interface IDraggable
+    {
+        public void OnPickUp();
+        public void OnDrop();
+    }
+}

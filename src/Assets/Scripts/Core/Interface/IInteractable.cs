@@ -1,0 +1,9 @@
+namespace RabbitGame.Interfaces
+{
+    public interface IInteractable
+    {
+        void Interact();
+        void OnHoverEnter();
+        void OnHoverExit();
+    }
+}

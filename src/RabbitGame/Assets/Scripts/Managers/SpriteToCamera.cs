@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SpriteToCamera : MonoBehaviour
+{
+    void LateUpdate()
+    {
+        transform.forward = Camera.main.transform.forward;
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class UI_MessageSystem : MonoBehaviour
+{
+	[SerializeField] private GameObject contentParent;
+	[SerializeField] private GameObject messagePrefab;
+
+	public static UI_MessageSystem Instance;
+    [SerializeField] private float messageTextTime = 3f;
+
+	private void Awake() => Instance = this;
+
+	public void AddMessage(string text)
+	{
+		var prefab = Instantiate(messagePrefab, contentParent.transform);
+		prefab.GetComponent<UI_Message>().Init(text);
+		Destroy(prefab, messageTextTime);
+	}
+}

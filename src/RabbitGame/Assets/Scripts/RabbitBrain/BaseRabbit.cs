@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace RabbitGame.Rabbits
+{
+	public class BaseRabbit : MonoBehaviour
+	{
+
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace RabbitGame
+{
+	public class BootsTrap : MonoBehaviour
+	{
+    }
+}

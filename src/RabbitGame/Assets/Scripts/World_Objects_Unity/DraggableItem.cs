@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+namespace RabbitGame.Mechanic
+{
+	public class DraggableItem : MonoBehaviour
+	{
+	}
+}

@@ -1,0 +1,23 @@
+using RabbitGame.Interfaces;
+using UnityEngine;
+
+namespace RabbitGame.Environment
+{
+	public class CookPlace : MonoBehaviour
+	{
+		public bool CanAccept(IDraggable draggable)
+		{
+			return draggable is Pot;
+		}
+
+		public void Accept(IDraggable draggable)
+		{
+            Debug.Log("Поставили на плиту");
+			if (draggable is Pot activeCooker)
+			{
+				activeCooker.UpdatePosition(Pot.PotPosition.Cook);
+				Debug.Log("Поставили на плиту");
+			}
+		}
+	}
+}
