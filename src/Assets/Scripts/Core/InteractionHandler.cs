@@ -2,7 +2,7 @@ using RabbitGame.Interfaces;
 using RabbitGame.UI;
 using UnityEngine;
 
-namespace RabbitGame.Core
+namespace RabbitGame.Core.Interact
 {
     public class InteractionHandler : MonoBehaviour
     {
