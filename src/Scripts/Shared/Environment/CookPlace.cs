@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace RabbitGame.Environment
 {
-	public class CookPlace : MonoBehaviour
+	public class CookPlace : MonoBehaviour, IDropTarget
 	{
 		public bool CanAccept(IDraggable draggable)
 		{
