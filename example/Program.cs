@@ -114,9 +114,10 @@ namespace RabbitGame.Example
         private static void Look(Transform t, int depth)
         {
             var text = t.GetComponent<TMP_Text>();
-            var point = ScreenPoint(t.gameObject);
-            Console.WriteLine(new string(' ', 2 * depth) + t.name + (text != null ? $" \"{text.text}\"" : "")
-                + (t.GetComponent<BoxCollider>() != null ? $" {point.x:F0},{point.y:F0}" : ""));
+            var line = new string(' ', 2 * depth) + t.name + (text != null ? $" \"{text.text}\"" : "");
+            if (t.GetComponent<BoxCollider>() != null)
+                line += $" {ScreenPoint(t.gameObject).x:F0},{ScreenPoint(t.gameObject).y:F0}";
+            Console.WriteLine(line);
             foreach (Transform child in t)
                 if (child.gameObject.activeSelf)
                     Look(child, depth + 1);

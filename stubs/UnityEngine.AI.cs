@@ -29,11 +29,11 @@ namespace UnityEngine.AI
 
         private void Update()
         {
+            if (!hasPath)
+                return;
             var position = transform.position;
             var toTarget = new Vector3(destination.x - position.x, 0f, destination.z - position.z);
             float step = speed * Time.deltaTime, distance = toTarget.magnitude;
-            if (!hasPath)
-                return;
             if (distance <= step)
             {
                 transform.position = position + toTarget;

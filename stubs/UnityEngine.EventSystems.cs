@@ -1,5 +1,6 @@
 // Stand-in for Unity's event system (UnityEngine.EventSystems): the handler interfaces the scripts implement,
 // and the host's calls that click a UI object or drag from one UI object to another.
+using System;
 using System.Linq;
 using UnityEngine.UI;
 
@@ -20,8 +21,14 @@ namespace UnityEngine.EventSystems
 
     public static class EventSystem
     {
-        // Pointer enter, pointer down, then the Button's onClick.
+        // Pointer enter, pointer down, then the Button's onClick. A script's exception is logged, as Unity does.
         public static void Click(GameObject target)
+        {
+            try { Send(target); }
+            catch (Exception e) { Debug.LogError(e); }
+        }
+
+        private static void Send(GameObject target)
         {
             var data = new PointerEventData { position = Input.mousePosition };
             foreach (var handler in target.components.OfType<IPointerEnterHandler>().ToArray())
@@ -33,6 +40,12 @@ namespace UnityEngine.EventSystems
 
         // Begin drag, drag, drop on the target, end drag on the source, in that order.
         public static void Drag(GameObject source, GameObject target)
+        {
+            try { Send(source, target); }
+            catch (Exception e) { Debug.LogError(e); }
+        }
+
+        private static void Send(GameObject source, GameObject target)
         {
             var data = new PointerEventData { position = Input.mousePosition };
             foreach (var handler in source.components.OfType<IBeginDragHandler>().ToArray())

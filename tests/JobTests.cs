@@ -175,13 +175,11 @@ namespace RabbitGame.Tests
         {
             Start(seed: 2);
             Assert.True(WaitFor(() => Rabbit.currentTask is Fridge, 30));
-            var stored = Stores.GetCountResource(ResourceType.Bread) + Stores.GetCountResource(ResourceType.Sausage)
-                + Stores.GetCountResource(ResourceType.Cheese) + Stores.GetCountResource(ResourceType.Butter)
-                + Stores.GetCountResource(ResourceType.Roe) + Stores.GetCountResource(ResourceType.Shprot);
+            int Food() => new[] { ResourceType.Bread, ResourceType.Sausage, ResourceType.Cheese, ResourceType.Butter, ResourceType.Roe, ResourceType.Shprot }
+                .Sum(Stores.GetCountResource);
+            var stored = Food();
             Do("wait 10.1");
-            Assert.Equal(stored - 1, Stores.GetCountResource(ResourceType.Bread) + Stores.GetCountResource(ResourceType.Sausage)
-                + Stores.GetCountResource(ResourceType.Cheese) + Stores.GetCountResource(ResourceType.Butter)
-                + Stores.GetCountResource(ResourceType.Roe) + Stores.GetCountResource(ResourceType.Shprot));
+            Assert.Equal(stored - 1, Food());
         }
 
         [Fact]
