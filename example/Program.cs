@@ -115,8 +115,8 @@ namespace RabbitGame.Example
         {
             var text = t.GetComponent<TMP_Text>();
             var line = new string(' ', 2 * depth) + t.name + (text != null ? $" \"{text.text}\"" : "");
-            if (t.GetComponent<BoxCollider>() != null)
-                line += $" {ScreenPoint(t.gameObject).x:F0},{ScreenPoint(t.gameObject).y:F0}";
+            if (t.GetComponent<BoxCollider>() != null && ScreenPoint(t.gameObject) is var point)
+                line += $" {point.x:F0},{point.y:F0}";
             Console.WriteLine(line);
             foreach (Transform child in t)
                 if (child.gameObject.activeSelf)
