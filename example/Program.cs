@@ -93,7 +93,14 @@ namespace RabbitGame.Example
             Engine.Frame(FrameTime);
         }
 
-        private static GameObject Find(string name) => GameObject.Find(name) ?? throw new ArgumentException($"no active object named {name}");
+        // NAME, or NAME#N: the N-th active object of that name, counted from 1 in the order look prints them.
+        private static GameObject Find(string target)
+        {
+            var parts = target.Split('#');
+            var n = parts.Length == 2 ? int.Parse(parts[1], CultureInfo.InvariantCulture) : 1;
+            return Engine.ActiveObjects().Where(g => g.name == parts[0]).ElementAtOrDefault(n - 1)
+                ?? throw new ArgumentException($"no active object {target}");
+        }
 
         // X,Y in screen pixels, or the screen point of an active object's collider centre.
         private static Vector3 Point(string target)

@@ -188,13 +188,14 @@ namespace RabbitGame.Tests
             Start();
             Do("drag Rabbit Door", "wait 30");
             Assert.True(Get<TelephoneItem>("Telephone").IsRing);
-            Do("click Telephone", "press Plus", "press Plus", "press Minus");
-            Assert.Equal("10", Text("TotalPrice"));
+            Do("click Telephone", "press Plus", "press Plus#2", "press Plus", "press Minus");
+            Assert.Equal("40", Text("TotalPrice"));
             Do("press BuyButton");
-            Assert.Equal(90, Stores.Money);
+            Assert.Equal(60, Stores.Money);
             Assert.False(Shown("ShopPanel"));
             Do("wait 10");
             Assert.Equal(3, Stores.GetCountResource(ResourceType.Bread));
+            Assert.Equal(3, Stores.GetCountResource(ResourceType.Sausage));
             Assert.Equal(Find("Exit").transform.position, Rabbit.transform.position);
         }
 
