@@ -256,6 +256,8 @@ namespace RabbitGame.Tests
             Assert.Equal(3, Stores.GetCountResource(ResourceType.SandwichSausageNormal));
             Assert.Equal(1, Stores.GetCountResource(ResourceType.Bread));
             Assert.False(Shown("DoneButton"));
+            Do("uidrag Bread Plate", "uidrag Sausage Plate", "uidrag Sausage Plate", "press DoneButton");
+            Assert.Equal((1, 1), (Stores.GetCountResource(ResourceType.Bread), Stores.GetCountResource(ResourceType.Sausage)));
             Do("press CloseButton", "drag Pot Stove");
             Assert.False(Shown("SandwichGame"));
             Assert.Equal(Pot.PotPosition.Cook, Get<Pot>("Pot").potPos);

@@ -1,5 +1,6 @@
 using RabbitGame.Core;
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -81,7 +82,9 @@ namespace RabbitGame.MiniGames.Sandwich
 
         public void CookSandwich()
         {
-            if (ResourceStorage.Instance.SpendResource(currentSandwich.first.IngredientType, 1) &&
+            var types = new[] { currentSandwich.first.IngredientType, currentSandwich.second.IngredientType, currentSandwich.third.IngredientType };
+            if (types.All(type => ResourceStorage.Instance.HasResource(type, types.Count(t => t == type))) &&
+                ResourceStorage.Instance.SpendResource(currentSandwich.first.IngredientType, 1) &&
                 ResourceStorage.Instance.SpendResource(currentSandwich.second.IngredientType, 1) &&
                 ResourceStorage.Instance.SpendResource(currentSandwich.third.IngredientType, 1))
             {
