@@ -11,17 +11,17 @@ public class CameraFollow : MonoBehaviour
     private void Update()
     {
         
-        var z = Input.mousePosition.x;
+        var mouseX = Input.mousePosition.x;
         
         float dirX = 0f;
-        if (z < edgeSize && transform.position.x > minX)
+        if (mouseX < edgeSize && transform.position.x > minX)
         {
-            dirX = -(1 - (z / edgeSize));
+            dirX = -(1 - (mouseX / edgeSize));
         }
         
-        else if (z > Screen.width - edgeSize && transform.position.x < maxX)
+        else if (mouseX > Screen.width - edgeSize && transform.position.x < maxX)
         {
-            dirX = 1 - ((Screen.width - z) / edgeSize);
+            dirX = 1 - ((Screen.width - mouseX) / edgeSize);
         }
         
         transform.position += Vector3.right * dirX * maxMoveSpeed * Time.deltaTime;

@@ -48,8 +48,8 @@ public class MagicHat : MonoBehaviour, IDraggable
                 UI_MessageSystem.Instance.AddMessage($"Кто-то выпрыгнул из шляпы");
                 _render.sprite = simpleHat;
                 HasRabbit = false;
-                var rabb = Instantiate(RabbitPrefab);
-                currentRabbit = rabb.GetComponent<RabbitBrain>();
+                var rabbitObject = Instantiate(RabbitPrefab);
+                currentRabbit = rabbitObject.GetComponent<RabbitBrain>();
                 currentRabbit.SetRabbitTransform(spawnRabbitPoint);
             }
         }
@@ -61,8 +61,8 @@ public class MagicHat : MonoBehaviour, IDraggable
             return;
         _render.sprite = simpleHat;
         HasRabbit = false;
-        var rabb = Instantiate(RabbitPrefab);
-        currentRabbit = rabb.GetComponent<RabbitBrain>();
+        var rabbitObject = Instantiate(RabbitPrefab);
+        currentRabbit = rabbitObject.GetComponent<RabbitBrain>();
         currentRabbit.OnPickUp();
     }
 

@@ -13,9 +13,9 @@ namespace RabbitGame.Environment
 		public void Accept(IDraggable draggable)
 		{
             Debug.Log("Поставили на плиту");
-			if (draggable is Pot activeCooker)
+			if (draggable is Pot pot)
 			{
-				activeCooker.UpdatePosition(Pot.PotPosition.Cook);
+				pot.UpdatePosition(Pot.PotPosition.Cook);
 				Debug.Log("Поставили на плиту");
 			}
 		}

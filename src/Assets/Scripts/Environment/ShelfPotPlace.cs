@@ -29,10 +29,10 @@ namespace RabbitGame.Environment
             {
                 yield return new WaitForSeconds(rabbitCookTime);
 
-                int randomAmount = Random.Range(0, 100);
+                int randomPercent = Random.Range(0, 100);
                 ResourceStorage rs = ResourceStorage.Instance;
 
-                if (randomAmount <= 33)
+                if (randomPercent <= 33)
                 {
                     if (rs.HasResource(ResourceStorage.ResourceType.Bread)
                         && rs.HasResource(ResourceStorage.ResourceType.Sausage)
@@ -66,7 +66,7 @@ namespace RabbitGame.Environment
                         UI_MessageSystem.Instance.AddMessage("Зайцу не хватило ингредиентов");
                     }
                 }
-                else if (randomAmount <= 66)
+                else if (randomPercent <= 66)
                 {
                     if (rs.HasResource(ResourceStorage.ResourceType.Bread)
                         && rs.HasResource(ResourceStorage.ResourceType.Sausage)

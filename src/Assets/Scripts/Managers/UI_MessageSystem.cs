@@ -12,8 +12,8 @@ public class UI_MessageSystem : MonoBehaviour
 
 	public void AddMessage(string text)
 	{
-		var prefab = Instantiate(messagePrefab, contentParent.transform);
-		prefab.GetComponent<UI_Message>().Init(text);
-		Destroy(prefab, messageTextTime);
+		var message = Instantiate(messagePrefab, contentParent.transform);
+		message.GetComponent<UI_Message>().Init(text);
+		Destroy(message, messageTextTime);
 	}
 }

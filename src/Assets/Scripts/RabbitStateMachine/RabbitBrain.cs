@@ -141,10 +141,10 @@ public class RabbitBrain : MonoBehaviour, IDraggable
         }
     }
 
-    public void SetRabbitTaskPoint(Transform transform)
+    public void SetRabbitTaskPoint(Transform point)
     {
         _mover.OffAgent();
-        this.transform.position = transform.position;
+        transform.position = point.position;
     }
 
     public void SetRabbitTransform(Transform targetTransform, bool isIdle = true)

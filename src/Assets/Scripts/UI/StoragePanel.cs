@@ -27,9 +27,9 @@ namespace RabbitGame.UI
 		public void OpenStoragePanel()
 		{
 			panel.SetActive(true);
-			foreach (var un in uiSlots)
+			foreach (var uiSlot in uiSlots)
 			{
-				un.UpdateUI();
+				uiSlot.UpdateUI();
 			}
 		}
 	}

@@ -53,9 +53,9 @@ namespace RabbitGame.Core.Interact
         {
             Ray ray = _camera.ScreenPointToRay(Input.mousePosition);
             
-            if (Physics.Raycast(ray, out var hit2))
+            if (Physics.Raycast(ray, out var hit))
             {
-                if(hit2.collider.TryGetComponent(out IPromtable promtable))
+                if(hit.collider.TryGetComponent(out IPromtable promtable))
                     UI_Promt.Instance.ShowPromt(promtable);
                 else
                     UI_Promt.Instance.HidePromt();

@@ -36,7 +36,7 @@ namespace RabbitGame.MiniGames.Sandwich
 		{
             if (DragManager.CurrentDraggable != null && DragManager.CurrentDraggable.TryGetComponent(out SandwichIngredient ingredient))
 			{
-				if(currentSandwich.AddComponent(ingredient))
+				if(currentSandwich.AddIngredient(ingredient))
                 {
                     UpdateSandwich();
                 }
@@ -88,9 +88,9 @@ namespace RabbitGame.MiniGames.Sandwich
                 ResourceStorage.Instance.SpendResource(currentSandwich.second.IngredientType, 1) &&
                 ResourceStorage.Instance.SpendResource(currentSandwich.third.IngredientType, 1))
             {
-                if(currentSandwich.IsNormalSandwich() != ResourceStorage.ResourceType.None)
+                if(currentSandwich.GetNormalSandwichType() != ResourceStorage.ResourceType.None)
                 {
-                    ResourceStorage.Instance.AddResource(currentSandwich.IsNormalSandwich(), 1);
+                    ResourceStorage.Instance.AddResource(currentSandwich.GetNormalSandwichType(), 1);
                     return;
                 }
                 ResourceStorage.Instance.AddResource(ResourceStorage.ResourceType.SandwichBad, 1);

@@ -9,7 +9,7 @@ namespace RabbitGame.MiniGames.Sandwich
         public SandwichIngredient second;
         public SandwichIngredient third;
 
-        public bool AddComponent(SandwichIngredient ingredient)
+        public bool AddIngredient(SandwichIngredient ingredient)
         {
             if (first == null)
             {       
@@ -64,7 +64,7 @@ namespace RabbitGame.MiniGames.Sandwich
             return false;
 		}
 
-        public ResourceStorage.ResourceType IsNormalSandwich()
+        public ResourceStorage.ResourceType GetNormalSandwichType()
         {
             if(first.IngredientType == ResourceStorage.ResourceType.Bread)
             {
