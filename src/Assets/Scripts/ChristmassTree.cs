@@ -18,7 +18,6 @@ public class ChristmassTree : MonoBehaviour, IDropTarget
 
     public void Accept(IDraggable draggable)
     {
-        var mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out RaycastHit hit))
         {
             var spawnPoint = hit.point;

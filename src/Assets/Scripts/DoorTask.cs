@@ -61,9 +61,8 @@ public class DoorTask : TaskPoint, IDropTarget
 
     public void Accept(IDraggable draggable)
     {
-        if (draggable is RabbitBrain)
+        if (draggable is RabbitBrain rabbit)
         {
-            var rabbit = (RabbitBrain)draggable;
             StartTask(rabbit);
         }
     }

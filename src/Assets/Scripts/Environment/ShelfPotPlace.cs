@@ -152,18 +152,16 @@ namespace RabbitGame.Environment
         {
             Debug.Log("Поставили набираться что-то!");
 
-            if (draggable is Pot)
+            if (draggable is Pot pot)
             {
-                ((Pot)draggable).UpdatePosition(Pot.PotPosition.Table);
+                pot.UpdatePosition(Pot.PotPosition.Table);
                 Debug.Log("Поставили в на стол");
             }
 
             // Если заяц на месте
-            if (draggable is RabbitBrain)
+            if (draggable is RabbitBrain r)
             {
                 if(isBusy) return;
-
-                RabbitBrain r = (RabbitBrain)draggable;
                 
                 r.SetRabbitTaskPoint(StandPoint);
                 r.currentTask = this;

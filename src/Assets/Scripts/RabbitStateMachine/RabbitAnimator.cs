@@ -9,7 +9,6 @@ public class RabbitAnimator : MonoBehaviour
 
     private void Update()
     {
-        var dir = _agent.velocity;
         _animator.SetBool("IsCaring", _brain.State == RabbitBrain.RabbitState.Carried);
         _animator.SetBool("DoSmth", _brain.State == RabbitBrain.RabbitState.DoingTask);
         _animator.SetBool("Run", (_agent.velocity.magnitude > 0.1f));
